@@ -213,9 +213,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 
