@@ -231,7 +231,7 @@ namespace com.rg.RgOne
             else if(_build.idEnum != Cf.BuildEnum.None)
             {
                 tLv = _build.lv;
-                isOpen = true;
+                isOpen = tLv >= 1;
                 if(mNameCont != null && tLv < 1)
                 {
                     mNameCont.active = false;
@@ -498,6 +498,10 @@ namespace com.rg.RgOne
                 mNameCont.SetTweenTowardScale(1,5,UITweener.Style.Once);
                 // Runs after the model change so the light map covers the new model.
                 EHomeScene.instance.InitLightMap();
+            }
+            else
+            {
+                ChangeBuildModel(data);
             }
             
             cont.RegisterDelay(() => {

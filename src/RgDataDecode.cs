@@ -43,15 +43,14 @@ namespace com.rg.RgOne
                     UtilG.LogError("通讯异常: tError = " + tError);
                     if (_uMain != null)
                     {
-                        UWinTool.ShowSubmitAlert(_uMain.uNetwork.mCont, Lang.inst().Get(2, 542) + tError, 2000);
+                        UWinTool.ShowSubmitAlert(_uMain.uNetwork != null ? _uMain.uNetwork.mCont : _uMain, Lang.inst().Get(2, 542) + tError, 2000);
                     }
                     return;
                 }
             }
-            else
             {
-                // This branch only runs when the response has no "error" key, so the "v=" check
-                // applies only then.
+                // This runs whenever the error above is missing or empty, so the "v=" check
+                // applies to every body that is decoded.
                 string tData = _response["data"].ToString();
                 // Leading whitespace is removed before the prefix test, so a body such as " v=..."
                 // is still accepted.

@@ -73,7 +73,7 @@ namespace com.rg.RgOne
 
 		public static void SetNetworkError(UMain _uMain, RgModel _model, int _code)
 		{
-			UWinTool.ShowSubmitAlert(_uMain.uNetwork.mCont, Lang.inst().Get(2, 542) + _model.er, 2000);
+			UWinTool.ShowSubmitAlert(_uMain.uNetwork != null ? _uMain.uNetwork.mCont : _uMain, Lang.inst().Get(2, 542) + _model.er, 2000);
 		}
 
 		// 其余处理保存响应，键为去掉Set的函数名

@@ -61,8 +61,11 @@ public class HomeTests
 		using (Game tGame = new Game())
 		{
 			List<string> tCalls = new List<string>();
-			Game.House(Cf.BuildEnum.ShiLianTa).OpenBuild(() => tCalls.Add("effect"));
-			Game.House(Cf.BuildEnum.Hospital).OpenBuild(() => tCalls.Add("plain"), false);
+			Game.House(Cf.BuildEnum.Hospital).OpenBuild(() => tCalls.Add("effect"));
+			Game.House(Cf.BuildEnum.ShiLianTa).OpenBuild(() => tCalls.Add("plain"), false);
+			// without the effect the locked building still gets its model and tap collider
+			Assert.NotNull(Host.Find("建筑:ShiLianTa/BuildName/JianZhu_ShiLianTa_01(Clone)/Model").GetComponent<BoxCollider>());
+			Assert.Null(Host.Find("建筑:ShiLianTa/changjing_shengjixiaoguo(Clone)"));
 			Game.Frames(0.1f);
 			Assert.Equal(new[] { "plain" }, tCalls);
 			Game.Frames(3);
