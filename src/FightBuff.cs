@@ -58,60 +58,42 @@ namespace com.rg.RgOne
 		public static string BuffStyle(int count)
 		{
 			string text = string.Empty;
-			int num = 0;
 			if (RDPVPUser.GetById(count).hpRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "体力 +" + RDPVPUser.GetById(count).hpRate + "%   ";
+				text = text + "体力 +" + RDPVPUser.GetById(count).hpRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).atkRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "攻击 +" + RDPVPUser.GetById(count).atkRate + "%   ";
+				text = text + "攻击 +" + RDPVPUser.GetById(count).atkRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).defRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "防御 +" + RDPVPUser.GetById(count).defRate + "%   ";
+				text = text + "防御 +" + RDPVPUser.GetById(count).defRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).spdRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "攻速 +" + RDPVPUser.GetById(count).spdRate + "%   ";
+				text = text + "攻速 +" + RDPVPUser.GetById(count).spdRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).critRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "暴击 +" + RDPVPUser.GetById(count).critRate + "%   ";
+				text = text + "暴击 +" + RDPVPUser.GetById(count).critRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).critHurtRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "抵抗 +" + RDPVPUser.GetById(count).critHurtRate + "%   ";
+				text = text + "抵抗 +" + RDPVPUser.GetById(count).critHurtRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).hitRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "命中 +" + RDPVPUser.GetById(count).hitRate + "%   ";
+				text = text + "命中 +" + RDPVPUser.GetById(count).hitRate + "%   ";
 			}
 			if (RDPVPUser.GetById(count).hitOffsetRate != 0)
 			{
-				num++;
-				string text2 = text;
-				text = text2 + "爆伤 +" + RDPVPUser.GetById(count).hitOffsetRate + "%   ";
+				text = text + "爆伤 +" + RDPVPUser.GetById(count).hitOffsetRate + "%   ";
 			}
 			// Honour points always come last and get no trailing spaces. Without them, the text
 			// ends with the spaces after the last percentage.
 			if (RDPVPUser.GetById(count).point != 0)
 			{
-				num++;
 				text = text + "荣誉 +" + RDPVPUser.GetById(count).point;
 			}
 			return text;

@@ -103,18 +103,15 @@ namespace com.rg.RgOne
                 }
             }
 
-            int length = _params.Length;
 			if (_params != null)
 			{
-				string res = result;
 				for (int i = 0; i < _params.Length; i++)
 				{
 					// Placeholders are numbered by position and every occurrence is replaced, e.g.
 					// "Lv {0}/{1}" with 5 and 60 gives "Lv 5/60"; a placeholder with no matching
 					// argument stays in the text.
-					res = res.Replace("{" + i + "}", _params[i].ToString());
+					result = result.Replace("{" + i + "}", _params[i].ToString());
 				}
-				result = res;
 			}
 			return result;
 		}
