@@ -55,46 +55,46 @@ namespace com.rg.RgOne
 		/// Builds the bonus text for the record with the given id. Any bonus whose value is zero is
 		/// left out, so a record with every value at zero gives an empty string.
 		/// </summary>
-		public static string BuffStyle(int count)
+		public static string BuffStyle(int id)
 		{
 			string text = string.Empty;
-			if (RDPVPUser.GetById(count).hpRate != 0)
+			if (RDPVPUser.GetById(id).hpRate != 0)
 			{
-				text = text + "体力 +" + RDPVPUser.GetById(count).hpRate + "%   ";
+				text = text + "体力 +" + RDPVPUser.GetById(id).hpRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).atkRate != 0)
+			if (RDPVPUser.GetById(id).atkRate != 0)
 			{
-				text = text + "攻击 +" + RDPVPUser.GetById(count).atkRate + "%   ";
+				text = text + "攻击 +" + RDPVPUser.GetById(id).atkRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).defRate != 0)
+			if (RDPVPUser.GetById(id).defRate != 0)
 			{
-				text = text + "防御 +" + RDPVPUser.GetById(count).defRate + "%   ";
+				text = text + "防御 +" + RDPVPUser.GetById(id).defRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).spdRate != 0)
+			if (RDPVPUser.GetById(id).spdRate != 0)
 			{
-				text = text + "攻速 +" + RDPVPUser.GetById(count).spdRate + "%   ";
+				text = text + "攻速 +" + RDPVPUser.GetById(id).spdRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).critRate != 0)
+			if (RDPVPUser.GetById(id).critRate != 0)
 			{
-				text = text + "暴击 +" + RDPVPUser.GetById(count).critRate + "%   ";
+				text = text + "暴击 +" + RDPVPUser.GetById(id).critRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).critHurtRate != 0)
+			if (RDPVPUser.GetById(id).critHurtRate != 0)
 			{
-				text = text + "抵抗 +" + RDPVPUser.GetById(count).critHurtRate + "%   ";
+				text = text + "抵抗 +" + RDPVPUser.GetById(id).critHurtRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).hitRate != 0)
+			if (RDPVPUser.GetById(id).hitRate != 0)
 			{
-				text = text + "命中 +" + RDPVPUser.GetById(count).hitRate + "%   ";
+				text = text + "命中 +" + RDPVPUser.GetById(id).hitRate + "%   ";
 			}
-			if (RDPVPUser.GetById(count).hitOffsetRate != 0)
+			if (RDPVPUser.GetById(id).hitOffsetRate != 0)
 			{
-				text = text + "爆伤 +" + RDPVPUser.GetById(count).hitOffsetRate + "%   ";
+				text = text + "爆伤 +" + RDPVPUser.GetById(id).hitOffsetRate + "%   ";
 			}
 			// Honour points always come last and get no trailing spaces. Without them, the text
 			// ends with the spaces after the last percentage.
-			if (RDPVPUser.GetById(count).point != 0)
+			if (RDPVPUser.GetById(id).point != 0)
 			{
-				text = text + "荣誉 +" + RDPVPUser.GetById(count).point;
+				text = text + "荣誉 +" + RDPVPUser.GetById(id).point;
 			}
 			return text;
 		}
