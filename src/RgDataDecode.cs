@@ -27,9 +27,6 @@ namespace com.rg.RgOne
         /// <param name="_response">Response</param>
         public RgDataDecode(UMain _uMain, Dictionary<object, object> _response)
         {
-            // 获取当前时间
-            string timer = System.DateTime.Now.TimeOfDay.ToString();
-
             // The checks below use _uMain directly and skip the alert when it is null.
             mContext = _uMain;
             // 响应数据错误检查
@@ -48,24 +45,22 @@ namespace com.rg.RgOne
                     return;
                 }
             }
+            // This runs whenever the error above is missing or empty, so the "v=" check
+            // applies to every body that is decoded.
+            string tData = _response["data"].ToString();
+            // Leading whitespace is removed before the prefix test, so a body such as " v=..."
+            // is still accepted.
+            tData = tData.TrimStart(); // 去掉前面的空白字符
+            if (!tData.StartsWith(RESPONSE_PREF)) // 判断数据头
             {
-                // This runs whenever the error above is missing or empty, so the "v=" check
-                // applies to every body that is decoded.
-                string tData = _response["data"].ToString();
-                // Leading whitespace is removed before the prefix test, so a body such as " v=..."
-                // is still accepted.
-                tData = tData.TrimStart(); // 去掉前面的空白字符
-                if (!tData.StartsWith(RESPONSE_PREF)) // 判断数据头
+                UtilG.LogError("返值异常: tData = " + tData);
+                if (_uMain != null)
                 {
-                    UtilG.LogError("返值异常: tData = " + tData);
-                    if (_uMain != null)
-                    {
-                        UWinTool.ShowSubmitAlert(_uMain, Lang.inst().Get(2, 541) + tData, 2000);
-                    }
-                    // A body without the prefix is logged and shown, then dropped without
-                    // decoding.
-                    return;
+                    UWinTool.ShowSubmitAlert(_uMain, Lang.inst().Get(2, 541) + tData, 2000);
                 }
+                // A body without the prefix is logged and shown, then dropped without
+                // decoding.
+                return;
             }
 
             // 解响应
