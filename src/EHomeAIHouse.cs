@@ -298,17 +298,17 @@ namespace com.rg.RgOne
             // shown at all.
             Object tModelRes = Resources.Load(tBuildName + "_" + "01",typeof(GameObject));
             GameObject tBuildShow = Instantiate(tModelRes) as GameObject;
-            Transform tiBuildShowTf = tBuildShow.transform;
+            Transform tBuildShowTf = tBuildShow.transform;
             // This must happen before the wrapper's pose changes. Because the wrapper is still at
             // world identity, the instance's local pose read next equals the prefab's authored
             // pose, and it is moved up onto the wrapper.
-            tiBuildShowTf.parent = mModelTf;
-            mModelTf.localPosition = tiBuildShowTf.localPosition;
-            mModelTf.localRotation = tiBuildShowTf.localRotation;
-            mModelTf.localScale = tiBuildShowTf.localScale;
-            tiBuildShowTf.localPosition = Vector3.zero;
-            tiBuildShowTf.localRotation = Quaternion.identity;
-            tiBuildShowTf.localScale = Vector3.one;
+            tBuildShowTf.parent = mModelTf;
+            mModelTf.localPosition = tBuildShowTf.localPosition;
+            mModelTf.localRotation = tBuildShowTf.localRotation;
+            mModelTf.localScale = tBuildShowTf.localScale;
+            tBuildShowTf.localPosition = Vector3.zero;
+            tBuildShowTf.localRotation = Quaternion.identity;
+            tBuildShowTf.localScale = Vector3.one;
             Util3D.RemoveShadowSet(tBuildShow);
             //模型加载完毕 判断是否为初始化
             if(_all) return;
